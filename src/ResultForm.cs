@@ -22,9 +22,7 @@ namespace CoreMixMethod
 
             // Set the font for nodes
             treeView.Font = new System.Drawing.Font(treeView.Font, System.Drawing.FontStyle.Bold);
-            // This replaces the bold font just set, so nodes end up regular weight at size 10;
-            // keep only one line if bold is wanted.
-            treeView.Font = new System.Drawing.Font(treeView.Font.FontFamily, 10);
+            treeView.Font = new System.Drawing.Font(treeView.Font.FontFamily, 10, System.Drawing.FontStyle.Bold);
 
             visitedNodes = new HashSet<string>(); // Initialize the HashSet here
 
