@@ -138,7 +138,7 @@ namespace CoreMixMethod.Tests
         static ResultForm Search(Main main, string query)
         {
             main.Controls["searchTextBox"].Text = query;
-            ((Button)main.Controls["searchButton"]).PerformClick();
+            Assert.Null(ClickAndCloseMessage(main));
             return WaitForResult();
         }
 
@@ -157,7 +157,8 @@ namespace CoreMixMethod.Tests
         }
 
         /// <summary>
-        /// Clicks 검색 while a timer waits for the modal message box, reads its text and closes it.
+        /// Clicks 검색 while a timer waits for the modal message box, reads its text and closes it;
+        /// null when no message box opened.
         /// </summary>
         static string ClickAndCloseMessage(Main main)
         {
