@@ -119,11 +119,11 @@ namespace CoreMixMethod.Tests
                     result.Close();
 
                     // An ingredient with no entry is a leaf with an empty drop label.
-                    result = Search(main, "그린핑");
+                    result = Search(main, "고대드라코");
                     root = Tree(result).Nodes[0];
-                    Assert.Equal("닥터캘빈 ", root.Nodes[0].Text);
+                    Assert.Equal("폭주Dna결정체(드래곤)10 ", root.Nodes[0].Text);
                     Assert.Empty(root.Nodes[0].Nodes);
-                    Assert.Equal("델코이 O", root.Nodes[1].Text);
+                    Assert.Equal("풀어진쇠고랑10, 쇠고랑열쇠10 ", root.Nodes[1].Text);
                     result.Close();
 
                     // A recipe that names itself ends: the second 더스티모스 is not expanded.
