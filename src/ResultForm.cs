@@ -21,7 +21,6 @@ namespace CoreMixMethod
             this.Controls.Add(treeView);
 
             // Set the font for nodes
-            treeView.Font = new System.Drawing.Font(treeView.Font, System.Drawing.FontStyle.Bold);
             treeView.Font = new System.Drawing.Font(treeView.Font.FontFamily, 10, System.Drawing.FontStyle.Bold);
 
             visitedNodes = new HashSet<string>(); // Initialize the HashSet here
